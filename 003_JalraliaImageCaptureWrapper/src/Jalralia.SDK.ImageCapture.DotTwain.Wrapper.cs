@@ -1,5 +1,3 @@
-using Atalasoft.TWAIN;
-using Atalasoft.TWAIN.Processing;
 using JalraliaImageCaptureWrapper;
 using System.Drawing.Imaging;
 using System.Net.Sockets;

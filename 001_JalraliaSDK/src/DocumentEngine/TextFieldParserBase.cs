@@ -95,9 +95,9 @@ namespace Jalralia.SDK.DocumentEngine
             }
             catch { }
 
-            // The result is null on timeout and on any exception, because the catch swallows
-            // everything, including an invalid pattern that fails on the worker thread. Callers
-            // must check for null.
+            // The result is null on timeout and on any exception: the catch here swallows what fails
+            // on this thread, and doRegexMatch turns an invalid pattern into null on the worker
+            // thread. Callers must check for null.
             return collections;
         }
 
@@ -105,12 +105,20 @@ namespace Jalralia.SDK.DocumentEngine
         private static void doRegexMatch(string strIn, string regexPattern, RegexOptions options, ref AutoResetEvent waitHandle, out MatchCollection collections)
         {
             collections = null;
-            // MatchCollection is evaluated lazily. The matching itself mostly runs when Count is
-            // read, so the Count check below does the work before the handle is signalled.
-            collections = Regex.Matches(strIn, regexPattern, options);
-
-            if (collections.Count > 0)
+            try
             {
+                // MatchCollection is evaluated lazily. The matching itself mostly runs when Count is
+                // read, so the Count check below does the work before the handle is signalled.
+                collections = Regex.Matches(strIn, regexPattern, options);
+
+                if (collections.Count > 0)
+                {
+                }
+            }
+            catch (ArgumentException)
+            {
+                // An invalid pattern gives null here, on the worker thread, so the caller returns null.
+                collections = null;
             }
 
             // After a timeout the caller sets the handle to null through the captured variable,
