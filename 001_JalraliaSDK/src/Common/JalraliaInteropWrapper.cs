@@ -187,7 +187,7 @@ namespace Jalralia.SDK.Common
         /// Returns null when no module is loaded or when the delegate cannot be made. It throws
         /// when the export is missing.
         /// </summary>
-        public Delegate GetFunction<T>(string inFunctionName)
+        public T GetFunction<T>(string inFunctionName) where T : class
         {
             lock (m_lockObj)
             {
@@ -204,7 +204,7 @@ namespace Jalralia.SDK.Common
 
                 try
                 {
-                    return Marshal.GetDelegateForFunctionPointer(functionPtr, typeof(T));
+                    return Marshal.GetDelegateForFunctionPointer(functionPtr, typeof(T)) as T;
                 }
                 catch
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource.Settings;
 
 namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource {
 	/// <summary>

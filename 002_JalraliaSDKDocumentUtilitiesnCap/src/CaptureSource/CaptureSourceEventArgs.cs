@@ -6,7 +6,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource
     /// <summary>
     /// Event arguments that carry a single capture source.
     /// </summary>
-    public class CaptureSourceEventArgs<TSource, TSettings, TPage, TResult> : EventArgs
+    public partial class CaptureSourceEventArgs<TSource, TSettings, TPage, TResult> : EventArgs
         where TSource : ICaptureSource<TSettings, TPage, TResult>
         where TSettings : ICaptureSourceSettings
         where TPage : ICapturePage

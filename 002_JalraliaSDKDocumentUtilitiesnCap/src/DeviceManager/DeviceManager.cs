@@ -1,4 +1,4 @@
-using Jalralia.SDK.Common.JalraliaInteropWrapper;
+using Jalralia.SDK.Common;
 using System;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;

@@ -1,11 +1,10 @@
 using System;
 using System.Runtime.InteropServices;
 using Jalralia.SDK.Common;
-using Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia.Settings;
 using Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource;
 using Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource.Settings;
 using Jalralia.SDK.DocumentUtilities.nCapture.DeviceManager;
-using DocumentUtilitiesInterop = Jalralia.SDK.DocumentUtilities.Native.DocumentUtilitiesInterop;
+using DocumentUtilitiesInterop = Jalralia.SDK.DocumentUtilities.DocumentUtilitiesInterop;
 
 namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia
 {
@@ -352,7 +351,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia
                 var ret = DocumentUtilitiesInterop.Instance.ncCalibrateJalraliaCaptureSource(m_interopObj);
                 // Reset before HandleInteropError can throw, so a failed start does not leave a
                 // stale Calibrate.
-                if (ret != JalraliaInteropWrapper.JalraliaInteropError.Success)
+                if (ret != JalraliaInteropWrapper.JalraliaInteropError.None)
                     SetOperation(JalraliaCaptureSourceOperationType.None);
 
                 DocumentUtilitiesInterop.Instance.HandleInteropError(ret);
@@ -370,7 +369,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia
                 var ret = DocumentUtilitiesInterop.Instance.ncCleanJalraliaCaptureSource(m_interopObj);
                 // Reset before HandleInteropError can throw, so a failed start does not leave a
                 // stale Clean.
-                if (ret != JalraliaInteropWrapper.JalraliaInteropError.Success)
+                if (ret != JalraliaInteropWrapper.JalraliaInteropError.None)
                     SetOperation(JalraliaCaptureSourceOperationType.None);
 
                 DocumentUtilitiesInterop.Instance.HandleInteropError(ret);
@@ -495,13 +494,13 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia
                 var settings = new InteropCaptureSourceSettings(Settings);
                 var ret = DocumentUtilitiesInterop.Instance.ncSetCaptureSourceSettings(m_interopObj, settings);
                 // Both native steps reset the operation to None on failure before throwing.
-                if (ret != JalraliaInteropWrapper.JalraliaInteropError.Success)
+                if (ret != JalraliaInteropWrapper.JalraliaInteropError.None)
                     SetOperation(JalraliaCaptureSourceOperationType.None);
 
                 DocumentUtilitiesInterop.Instance.HandleInteropError(ret);
 
                 ret = DocumentUtilitiesInterop.Instance.ncAcquireCaptureSource(m_interopObj);
-                if (ret != JalraliaInteropWrapper.JalraliaInteropError.Success)
+                if (ret != JalraliaInteropWrapper.JalraliaInteropError.None)
                     SetOperation(JalraliaCaptureSourceOperationType.None);
 
                 DocumentUtilitiesInterop.Instance.HandleInteropError(ret);

@@ -1,4 +1,4 @@
-using DocumentUtilitiesInterop = Jalralia.SDK.DocumentUtilities.Native.DocumentUtilitiesInterop;
+using DocumentUtilitiesInterop = Jalralia.SDK.DocumentUtilities.DocumentUtilitiesInterop;
 using Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource.Settings;
 
 namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia

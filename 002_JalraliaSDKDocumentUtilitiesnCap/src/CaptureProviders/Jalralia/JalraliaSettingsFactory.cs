@@ -25,6 +25,14 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia {
 		}
 
 		/// <summary>
+		/// Builds the settings from a snapshot already read, such as the common part of a TWAIN
+		/// source's settings.
+		/// </summary>
+		internal JalraliaSettingsFactory( InteropCaptureSourceSettings interopSettings ) {
+			this.m_interopSettings = interopSettings;
+		}
+
+		/// <summary>
 		/// Create a Jalralia Duplex setting from interop provided settings.
 		/// </summary>
 		/// <returns>Duplex setting</returns>

@@ -1,8 +1,8 @@
 namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Twain
 {
-	using Jalralia.SDK.Common;
-	using Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource;
-	using Jalralia.SDK.DocumentUtilities.nCapture.DeviceManager;
+	using global::Jalralia.SDK.Common;
+	using global::Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource;
+	using global::Jalralia.SDK.DocumentUtilities.nCapture.DeviceManager;
 	using System;
 	using System.Runtime.InteropServices;
 	using System.Windows.Forms;

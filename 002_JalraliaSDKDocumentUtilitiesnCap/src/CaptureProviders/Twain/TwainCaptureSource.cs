@@ -1,8 +1,8 @@
 namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Twain
 {
-	using Jalralia.SDK.Common;
-	using Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource;
-	using Jalralia.SDK.DocumentUtilities.nCapture.DeviceManager;
+	using global::Jalralia.SDK.Common;
+	using global::Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource;
+	using global::Jalralia.SDK.DocumentUtilities.nCapture.DeviceManager;
 	using System;
 	using System.Runtime.InteropServices;
 	using System.Windows.Forms;
@@ -345,7 +345,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Twain
 
 				// On failure no completion callback is expected here, so the filter is removed
 				// before the error is thrown.
-				if (result != JalraliaInteropWrapper.JalraliaInteropError.Success)
+				if (result != JalraliaInteropWrapper.JalraliaInteropError.None)
 				{
 					if (Parent.IsFiltering)
 					{

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
-using Jalralia.SDK.Common.JalraliaInteropWrapper;
+using Jalralia.SDK.Common;
 using Jalralia.SDK.Configuration;
 
 namespace Jalralia.SDK.DocumentUtilities.Formats

@@ -562,11 +562,11 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
         }
 		
 		/// <summary>
-		/// The image bytes are not inspected. Every format except IMG_FORMAT_INVALID returns true.
+		/// The image bytes are not inspected. Every format except Unknown returns true.
 		/// </summary>
 		public bool CanConvert(byte[] image, JalraliaImageFormat currentFormat)
         {
-            return !((currentFormat == JalraliaImageFormat.IMG_FORMAT_INVALID));
+            return !((currentFormat == JalraliaImageFormat.Unknown));
         }
 
         public byte[] ConvertImageFormat(byte[] image, JalraliaImageFormat currentFormat)
