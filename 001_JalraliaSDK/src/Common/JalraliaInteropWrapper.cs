@@ -147,12 +147,12 @@ namespace Jalralia.SDK.Common
             {
                 if (Configuration.ConfigurationUtility.m_sdkPath != _modulePath || _initialLoad)
                 {
+                    // The old module is freed before the new one is loaded, and before the path is
+                    // updated, since Unload clears it. If freeing fails, this throws.
+                    Unload();
+
                     _initialLoad = false;
                     _modulePath = Configuration.ConfigurationUtility.m_sdkPath;
-
-                    // The old module is freed before the new one is loaded. If freeing fails, this
-                    // throws, and the path has already been updated.
-                    Unload();
 
                     // The process-wide current directory is changed to this assembly's folder.
                     // This affects every relative path in the process.
