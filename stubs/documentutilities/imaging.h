@@ -1,0 +1,25 @@
+/*
+ * Part of the stand-in for the vendor's Jalralia.DocumentUtilities.C.dll: helpers the image,
+ * document and scanner parts share.
+ */
+#ifndef NC_IMAGING_H
+#define NC_IMAGING_H
+
+#include <allheaders.h>
+#include "nc_common.h"
+
+/* The values of Jalralia.SDK.Imaging.JalraliaImageFormat. */
+enum nc_image_format { NC_FORMAT_UNKNOWN = -1, NC_FORMAT_BITMAP, NC_FORMAT_JPEG, NC_FORMAT_TIFF, NC_FORMAT_GIF, NC_FORMAT_PNG };
+
+/* Leptonica's file format for a JalraliaImageFormat, or IFF_UNKNOWN. */
+int nc_leptonica_format(int format);
+/* The JalraliaImageFormat of encoded bytes, or NC_FORMAT_UNKNOWN. */
+int nc_format_of_buffer(const unsigned char *data, size_t size);
+/* Decodes image bytes; records InvalidData and returns NULL when they are no image. */
+PIX *nc_decode(const unsigned char *data, int size);
+/* Encodes pix in a Leptonica format into a malloc'd buffer for ncFreeMemory. */
+int nc_encode(PIX *pix, int leptonicaFormat, void **out, int *outSize);
+/* Reads a whole file into a malloc'd buffer; records FileNotFound when it can't. */
+int nc_read_file(const char *path, unsigned char **data, size_t *size);
+
+#endif

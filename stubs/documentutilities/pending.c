@@ -1,0 +1,17 @@
+/*
+ * Part of the stand-in for the vendor's Jalralia.DocumentUtilities.C.dll: exports bound at load
+ * whose work is not done yet; each answers InvalidOperation.
+ */
+#include "nc_common.h"
+
+#define PENDING(name) long name() { return nc_fail(NC_INVALID_OPERATION, #name " is not available.", #name " has no stand-in yet."); }
+
+PENDING(ncCreateDeviceManager) PENDING(ncDisposeDeviceManager) PENDING(ncAddDeviceClassFilter) PENDING(ncRemoveDeviceClassFilter)
+PENDING(ncCreateJalraliaCaptureSource) PENDING(ncDisposeJalraliaCaptureSource) PENDING(ncCalibrateJalraliaCaptureSource)
+PENDING(ncCleanJalraliaCaptureSource) PENDING(ncCheckJalraliaCaptureSourceCalibration) PENDING(ncCheckJalraliaCaptureSourcePaper)
+PENDING(ncGetCaptureSourceDeviceInfo) PENDING(ncLoadCaptureSource) PENDING(ncUnloadCaptureSource) PENDING(ncCancelCaptureSourceOperation)
+PENDING(ncAcquireCaptureSource) PENDING(ncGetCaptureSourceSettings) PENDING(ncSetCaptureSourceSettings) PENDING(ncSuspendCaptureSource)
+PENDING(ncResumeCaptureSource) PENDING(ncCreateTwainCaptureProvider) PENDING(ncDisposeTwainCaptureProvider) PENDING(ncGetTwainSourceList)
+PENDING(ncGetTwainNameFromHardware) PENDING(ncCreateTwainCaptureSource) PENDING(ncDisposeTwainCaptureSource) PENDING(ncProcessTwainMessage)
+PENDING(ncCreateNCDocFormatsObj) PENDING(ncDisposeNCDocFormatsObj) PENDING(ncCreateMultiPageTiff) PENDING(ncCreatePDF) PENDING(ncGetPages)
+PENDING(ncLoadPage) PENDING(ncInsertPage) PENDING(ncDeletePage) PENDING(ncExtract)
