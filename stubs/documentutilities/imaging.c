@@ -33,7 +33,7 @@ int nc_leptonica_format(int format)
     }
 }
 
-static int formatOfLeptonica(l_int32 format)
+int nc_format_of_leptonica(l_int32 format)
 {
     switch (format) {
     case IFF_BMP: return NC_FORMAT_BITMAP;
@@ -51,7 +51,7 @@ int nc_format_of_buffer(const unsigned char *data, size_t size)
     l_int32 format = IFF_UNKNOWN;
     if (!data || size < 12 || findFileFormatBuffer(data, &format))
         return NC_FORMAT_UNKNOWN;
-    return formatOfLeptonica(format);
+    return nc_format_of_leptonica(format);
 }
 
 PIX *nc_decode(const unsigned char *data, int size)
@@ -107,7 +107,7 @@ static int finish(const unsigned char *input, int inputSize, PIX *source, PIX *r
     int error;
     l_int32 format = IFF_PNG;
     findFileFormatBuffer(input, &format);
-    if (formatOfLeptonica(format) == NC_FORMAT_TIFF)
+    if (nc_format_of_leptonica(format) == NC_FORMAT_TIFF)
         format = IFF_TIFF;
     (void)inputSize;
     if (!result) {

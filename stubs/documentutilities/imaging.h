@@ -13,6 +13,8 @@ enum nc_image_format { NC_FORMAT_UNKNOWN = -1, NC_FORMAT_BITMAP, NC_FORMAT_JPEG,
 
 /* Leptonica's file format for a JalraliaImageFormat, or IFF_UNKNOWN. */
 int nc_leptonica_format(int format);
+/* The JalraliaImageFormat of a Leptonica file format, or NC_FORMAT_UNKNOWN. */
+int nc_format_of_leptonica(l_int32 format);
 /* The JalraliaImageFormat of encoded bytes, or NC_FORMAT_UNKNOWN. */
 int nc_format_of_buffer(const unsigned char *data, size_t size);
 /* Decodes image bytes; records InvalidData and returns NULL when they are no image. */

@@ -13,5 +13,3 @@ PENDING(ncGetCaptureSourceDeviceInfo) PENDING(ncLoadCaptureSource) PENDING(ncUnl
 PENDING(ncAcquireCaptureSource) PENDING(ncGetCaptureSourceSettings) PENDING(ncSetCaptureSourceSettings) PENDING(ncSuspendCaptureSource)
 PENDING(ncResumeCaptureSource) PENDING(ncCreateTwainCaptureProvider) PENDING(ncDisposeTwainCaptureProvider) PENDING(ncGetTwainSourceList)
 PENDING(ncGetTwainNameFromHardware) PENDING(ncCreateTwainCaptureSource) PENDING(ncDisposeTwainCaptureSource) PENDING(ncProcessTwainMessage)
-PENDING(ncCreateNCDocFormatsObj) PENDING(ncDisposeNCDocFormatsObj) PENDING(ncCreateMultiPageTiff) PENDING(ncCreatePDF) PENDING(ncGetPages)
-PENDING(ncLoadPage) PENDING(ncInsertPage) PENDING(ncDeletePage) PENDING(ncExtract)
