@@ -5,11 +5,5 @@
 #include "nc_common.h"
 
 #define PENDING(name) long name() { return nc_fail(NC_INVALID_OPERATION, #name " is not available.", #name " has no stand-in yet."); }
-
-PENDING(ncCreateDeviceManager) PENDING(ncDisposeDeviceManager) PENDING(ncAddDeviceClassFilter) PENDING(ncRemoveDeviceClassFilter)
-PENDING(ncCreateJalraliaCaptureSource) PENDING(ncDisposeJalraliaCaptureSource) PENDING(ncCalibrateJalraliaCaptureSource)
-PENDING(ncCleanJalraliaCaptureSource) PENDING(ncCheckJalraliaCaptureSourceCalibration) PENDING(ncCheckJalraliaCaptureSourcePaper)
-PENDING(ncGetCaptureSourceDeviceInfo) PENDING(ncLoadCaptureSource) PENDING(ncUnloadCaptureSource) PENDING(ncCancelCaptureSourceOperation)
-PENDING(ncAcquireCaptureSource) PENDING(ncGetCaptureSourceSettings) PENDING(ncSetCaptureSourceSettings) PENDING(ncSuspendCaptureSource)
-PENDING(ncResumeCaptureSource) PENDING(ncCreateTwainCaptureProvider) PENDING(ncDisposeTwainCaptureProvider) PENDING(ncGetTwainSourceList)
+ PENDING(ncCreateTwainCaptureProvider) PENDING(ncDisposeTwainCaptureProvider) PENDING(ncGetTwainSourceList)
 PENDING(ncGetTwainNameFromHardware) PENDING(ncCreateTwainCaptureSource) PENDING(ncDisposeTwainCaptureSource) PENDING(ncProcessTwainMessage)
