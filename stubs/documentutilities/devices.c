@@ -130,6 +130,24 @@ static int readDevice(const char *folder, const char *file, nc_device *device)
     return hasClass;
 }
 
+/* Every device seen, so a driver key still names its device once the device is pulled. */
+static pthread_mutex_t seenLock = PTHREAD_MUTEX_INITIALIZER;
+static struct { char driverKey[128], name[128]; } seen[64];
+static int seenCount;
+
+static void remember(const nc_device *device)
+{
+    int known = 0;
+    pthread_mutex_lock(&seenLock);
+    for (int i = 0; i < seenCount && !known; i++)
+        known = !strcmp(seen[i].driverKey, device->driverKey);
+    if (!known && seenCount < 64) {
+        snprintf(seen[seenCount].driverKey, sizeof seen[0].driverKey, "%s", device->driverKey);
+        snprintf(seen[seenCount++].name, sizeof seen[0].name, "%s", device->name);
+    }
+    pthread_mutex_unlock(&seenLock);
+}
+
 int nc_device_name_for_driver_key(const char *driverKey, char *name, size_t size)
 {
     const char *folder = getenv("JALRALIA_DEVICES");
@@ -137,14 +155,20 @@ int nc_device_name_for_driver_key(const char *driverKey, char *name, size_t size
     struct dirent *entry;
     nc_device device;
     int found = 0;
-    if (!directory)
-        return 0;
-    while (!found && (entry = readdir(directory)))
+    while (directory && !found && (entry = readdir(directory)))
         if (!isSpecialFile(entry->d_name) && readDevice(folder, entry->d_name, &device) && !strcmp(device.driverKey, driverKey)) {
             snprintf(name, size, "%s", device.name);
             found = 1;
         }
-    closedir(directory);
+    if (directory)
+        closedir(directory);
+    pthread_mutex_lock(&seenLock);
+    for (int i = 0; i < seenCount && !found; i++)
+        if (!strcmp(seen[i].driverKey, driverKey)) {
+            snprintf(name, size, "%s", seen[i].name);
+            found = 1;
+        }
+    pthread_mutex_unlock(&seenLock);
     return found;
 }
 
@@ -195,7 +219,7 @@ static void pollDevices(nc_device_manager *manager)
     if (directory) {
         while ((entry = readdir(directory)) && presentCount < 64)
             if (!isSpecialFile(entry->d_name) && readDevice(folder, entry->d_name, &present[presentCount]))
-                presentCount++;
+                remember(&present[presentCount++]);
         closedir(directory);
         snprintf(path, sizeof path, "%s/suspend", folder);
         suspended = access(path, F_OK) == 0;
