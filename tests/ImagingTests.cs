@@ -59,6 +59,49 @@ namespace Jalralia.SDK.Tests
         }
 
         [Fact]
+        public void AutoTurnsSidewaysTextUprightAndTheSlopeLevelsItsLines()
+        {
+            using (Bitmap upright = TestImages.TextPage())
+            using (Bitmap sideways = TestImages.TextPage())
+            {
+                sideways.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                using (Bitmap turned = TestImages.Decode(m_imaging.Rotate(TestImages.Encode(sideways), ImageRotation.Auto)))
+                {
+                    Assert.Equal(upright.Size, turned.Size);
+                    for (int y = 0; y < upright.Height; y += 3)
+                        for (int x = 0; x < upright.Width; x += 3)
+                            Assert.Equal(TestImages.IsDark(upright, x, y), TestImages.IsDark(turned, x, y));
+                }
+            }
+            using (var sloped = new Bitmap(1000, 600))
+            {
+                using (var graphics = Graphics.FromImage(sloped))
+                {
+                    graphics.Clear(Color.White);
+                    graphics.FillPolygon(Brushes.Black, new[] { new Point(0, 350), new Point(1000, 250), new Point(1000, 256), new Point(0, 356) });
+                }
+                using (Bitmap levelled = TestImages.Decode(m_imaging.Rotate(TestImages.Encode(sloped), ImageRotation.None, 100)))
+                {
+                    int left = levelled.Width / 2 - 300, right = levelled.Width / 2 + 300;
+                    Assert.InRange(LineHeight(levelled, left) - LineHeight(levelled, right), -6, 6);
+                }
+            }
+        }
+
+        private static double LineHeight(Bitmap bitmap, int x)
+        {
+            double sum = 0;
+            int count = 0;
+            for (int y = 0; y < bitmap.Height; y++)
+                if (TestImages.IsDark(bitmap, x, y))
+                {
+                    sum += y;
+                    count++;
+                }
+            return sum / count;
+        }
+
+        [Fact]
         public void ManualCropCutsTheRegionAndRefusesOneOutsideTheImage()
         {
             byte[] page = TestImages.Page(400, 300);

@@ -28,6 +28,29 @@ namespace Jalralia.SDK.Tests
             }
         }
 
+        /// <summary>A letter in lines of text (DejaVu Serif), as 32-bit bitmap.</summary>
+        public static Bitmap TextPage()
+        {
+            string[] lines = { "Dear customer, thank you for your order of the scanner,", "which was shipped today by the quickest post we have.",
+                               "Please keep this letter with your receipt: the guarantee", "begins on the day of delivery and lasts for two years." };
+            var bitmap = new Bitmap(800, 600, PixelFormat.Format32bppArgb);
+            using (var graphics = Graphics.FromImage(bitmap))
+            using (var font = new Font("DejaVu Serif", 12))
+            {
+                graphics.Clear(Color.White);
+                for (int i = 0; i < 25; i++)
+                    graphics.DrawString(lines[i % lines.Length], font, Brushes.Black, 20, 20 + i * 21.6f);
+            }
+            return bitmap;
+        }
+
+        public static byte[] Encode(Bitmap bitmap)
+        {
+            var stream = new MemoryStream();
+            bitmap.Save(stream, ImageFormat.Png);
+            return stream.ToArray();
+        }
+
         public static Bitmap Decode(byte[] image)
         {
             return new Bitmap(new MemoryStream(image));

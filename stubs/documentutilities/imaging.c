@@ -68,10 +68,14 @@ int nc_encode(PIX *pix, int leptonicaFormat, void **out, int *outSize)
 {
     l_uint8 *encoded = NULL;
     size_t size = 0;
-    /* JPEG holds no 1-bit image, so a binarized page keeps its bits as PNG. */
-    if (leptonicaFormat == IFF_JFIF_JPEG && pixGetDepth(pix) == 1)
-        leptonicaFormat = IFF_PNG;
-    if (pixWriteMem(&encoded, &size, pix, leptonicaFormat) || !encoded || size == 0)
+    /* GIF's colour map needs two colours, so a page of one colour gets a second, unused one. */
+    PIX *ready = leptonicaFormat != IFF_GIF ? pixClone(pix) : pixGetDepth(pix) == 32 ? pixConvertRGBToColormap(pix, 1) : pixConvertTo8(pix, 1);
+    if (ready && leptonicaFormat == IFF_GIF && pixcmapGetCount(pixGetColormap(ready)) < 2)
+        pixcmapAddColor(pixGetColormap(ready), 0, 0, 0);
+    /* Leptonica writes a 1-bit page asked for as JPEG as 8-bit gray. */
+    int failed = !ready || pixWriteMem(&encoded, &size, ready, leptonicaFormat);
+    pixDestroy(&ready);
+    if (failed || !encoded || size == 0)
         return nc_fail(NC_GENERAL, "The image could not be encoded.", "Leptonica could not write the image in format %d.", leptonicaFormat);
     *out = malloc(size);
     if (!*out) {
@@ -82,6 +86,19 @@ int nc_encode(PIX *pix, int leptonicaFormat, void **out, int *outSize)
     lept_free(encoded);
     *outSize = (int)size;
     return NC_NONE;
+}
+
+int nc_write_file(PIX *pix, int leptonicaFormat, const char *path)
+{
+    void *data = NULL;
+    int size = 0, error = nc_encode(pix, leptonicaFormat, &data, &size);
+    FILE *file = error ? NULL : fopen(path, "wb");
+    if (!error && (!file || fwrite(data, 1, (size_t)size, file) != (size_t)size))
+        error = nc_fail(NC_FILE_NOT_FOUND, path, "The file %s cannot be written.", path);
+    if (file)
+        fclose(file);
+    free(data);
+    return error;
 }
 
 int nc_read_file(const char *path, unsigned char **data, size_t *size)
@@ -199,6 +216,10 @@ int ncCropImageAuto(void *facade, const unsigned char *image, int size, int remo
     if (!(pix = nc_decode(image, size)))
         return NC_INVALID_DATA;
     bits = darkPixels(pix);
+    /* Dark regions that touch the page's border, such as the triangles a deskewed scan brings in, are no content. */
+    PIX *inner = removeTriangularEdges && bits ? pixRemoveBorderConnComps(bits, 8) : pixClone(bits);
+    pixDestroy(&bits);
+    bits = inner;
     pixClipToForeground(bits, NULL, &box);
     pixDestroy(&bits);
     /* A page without content is kept whole. */
@@ -258,7 +279,8 @@ int ncEnhanceBackground(void *facade, const unsigned char *image, int size, void
     if (!(pix = nc_decode(image, size)))
         return NC_INVALID_DATA;
     base = pixGetDepth(pix) == 32 ? pixClone(pix) : toGray(pix);
-    even = pixBackgroundNormSimple(base, NULL, NULL);
+    /* Leptonica's default tiles and smoothing, with the background brought to white. */
+    even = pixBackgroundNorm(base, NULL, NULL, 10, 15, 60, 40, 255, 2, 1);
     clean = even ? pixMedianFilter(even, 1, 1) : NULL;
     pixDestroy(&even);
     pixDestroy(&base);
@@ -298,7 +320,8 @@ static int uprightTurns(PIX *pix)
     upright = bits ? pixOrientCorrect(bits, 0.0f, 0.0f, NULL, NULL, &rotation, 0) : NULL;
     pixDestroy(&upright);
     pixDestroy(&bits);
-    return rotation;
+    /* Leptonica answers in degrees clockwise: 0, 90, 180 or 270. */
+    return rotation / 90;
 }
 
 static PIX *rotateSteps(PIX *pix, int rotation)
@@ -350,7 +373,7 @@ int ncRotateSlope(void *facade, const unsigned char *image, int size, int rotati
     if (!(pix = nc_decode(image, size)))
         return NC_INVALID_DATA;
     turned = rotateSteps(pix, rotation);
-    straight = turned && slope ? rotateDegrees(turned, -atan(slope / 1000.0) * 180.0 / M_PI) : NULL;
+    straight = turned && slope ? rotateDegrees(turned, atan(slope / 1000.0) * 180.0 / M_PI) : NULL;
     if (straight)
         pixDestroy(&turned);
     return finish(image, size, pix, straight ? straight : turned, out, outSize);
@@ -472,16 +495,14 @@ int ncSaveImageBufferToFile(void *facade, const unsigned char *image, int size, 
 {
     PIX *pix;
     l_int32 leptonicaFormat = nc_leptonica_format(format);
-    int failed;
+    int error;
     if (leptonicaFormat == IFF_UNKNOWN)
         return nc_fail(NC_PARAMETER, "outImgFormat", "%d is not an image format.", format);
     if (!(pix = nc_decode(image, size)))
         return NC_INVALID_DATA;
-    if (leptonicaFormat == IFF_JFIF_JPEG && pixGetDepth(pix) == 1)
-        leptonicaFormat = IFF_PNG;
-    failed = pixWrite(fileName, pix, leptonicaFormat);
+    error = nc_write_file(pix, leptonicaFormat, fileName);
     pixDestroy(&pix);
-    return failed ? nc_fail(NC_FILE_NOT_FOUND, fileName, "The file %s cannot be written.", fileName) : NC_NONE;
+    return error;
 }
 
 int ncValidateImageFormat(void *facade, const char *fileName, unsigned char *valid, int *format)
