@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using Jalralia.SDK.DocumentUtilities.Formats;
 using Jalralia.SDK.Imaging;
 using Xunit;
@@ -50,9 +52,10 @@ namespace Jalralia.SDK.Tests
         }
 
         [Theory]
-        [InlineData("joined.tif")]
-        [InlineData("joined.pdf")]
-        public void InsertAndDeleteMoveThePagesInEitherFormat(string name)
+        [InlineData("joined.tif", 1)]
+        [InlineData("joined.pdf", 1)]
+        [InlineData("joined.tif", 0)]
+        public void InsertAndDeleteMoveThePagesInEitherFormat(string name, int at)
         {
             string document = Path.Combine(m_folder, name), inserted = Path.Combine(m_folder, "inserted-" + name), deleted = Path.Combine(m_folder, "deleted-" + name);
             if (name.EndsWith(".tif"))
@@ -60,15 +63,15 @@ namespace Jalralia.SDK.Tests
             else
                 m_formats.CreatePDF(ThreeImages(), document);
 
-            m_formats.InsertPage(document, Image(80, 40), 1, inserted);
+            m_formats.InsertPage(document, Image(80, 40), at, inserted);
             m_formats.DeletePage(inserted, 0, deleted);
 
+            var sizes = new List<Size> { new Size(200, 100), new Size(120, 160), new Size(300, 300) };
+            sizes.Insert(at, new Size(80, 40));
             Assert.Equal(new Size(120, 160), PageSize(document, 1));
-            Assert.Equal(4, m_formats.GetNumberOfPages(inserted));
-            Assert.Equal(new Size(80, 40), PageSize(inserted, 1));
-            Assert.Equal(3, m_formats.GetNumberOfPages(deleted));
-            Assert.Equal(new Size(80, 40), PageSize(deleted, 0));
-            Assert.Equal(new Size(300, 300), PageSize(deleted, 2));
+            Assert.Equal(sizes, Enumerable.Range(0, m_formats.GetNumberOfPages(inserted)).Select(page => PageSize(inserted, page)));
+            sizes.RemoveAt(0);
+            Assert.Equal(sizes, Enumerable.Range(0, m_formats.GetNumberOfPages(deleted)).Select(page => PageSize(deleted, page)));
         }
 
         [Fact]

@@ -167,8 +167,8 @@ static int writeTiff(const char *output, PIXA *pages)
 
 /* The PDFs read for one operation; image inputs are turned into PDFs held in memory. */
 typedef struct {
-    qpdf_data pdfs[64];
-    l_uint8 *buffers[64];
+    qpdf_data *pdfs;
+    l_uint8 **buffers;
     int count;
 } pdf_sources;
 
@@ -178,18 +178,20 @@ static void closeSources(pdf_sources *sources)
         qpdf_cleanup(&sources->pdfs[i]);
         lept_free(sources->buffers[i]);
     }
+    free(sources->pdfs);
+    free(sources->buffers);
     sources->count = 0;
 }
 
-static int openAsPdf(pdf_sources *sources, const char *path, qpdf_data *pdf)
+static int openAsPdf(pdf_sources *sources, const char *path, int quality, qpdf_data *pdf)
 {
     int kind, error;
     PIXA *pages;
     size_t size = 0;
-    if (sources->count == 64)
-        return nc_fail(NC_PARAMETER, "totalImages", "At most 64 files can be joined at once.");
     if ((error = fileKind(path, &kind)))
         return error;
+    sources->pdfs = realloc(sources->pdfs, (size_t)(sources->count + 1) * sizeof *sources->pdfs);
+    sources->buffers = realloc(sources->buffers, (size_t)(sources->count + 1) * sizeof *sources->buffers);
     *pdf = qpdf_init();
     qpdf_silence_errors(*pdf);
     qpdf_set_suppress_warnings(*pdf, QPDF_TRUE);
@@ -201,7 +203,7 @@ static int openAsPdf(pdf_sources *sources, const char *path, qpdf_data *pdf)
         return error;
     else {
         l_uint8 **buffer = &sources->buffers[sources->count - 1];
-        error = pixaConvertToPdfData(pages, 72, 1.0f, L_DEFAULT_ENCODE, 0, NULL, buffer, &size) ||
+        error = pixaConvertToPdfData(pages, 72, 1.0f, L_DEFAULT_ENCODE, quality, NULL, buffer, &size) ||
                 (qpdf_read_memory(*pdf, path, (const char *)*buffer, size, NULL) & QPDF_ERRORS);
         pixaDestroy(&pages);
     }
@@ -241,6 +243,12 @@ static int outputFormat(void *formats)
     return nc_leptonica_format(format) == IFF_UNKNOWN ? NC_FORMAT_TIFF : format;
 }
 
+/* The JPEG quality of the pages written as JPEG: DocumentFormatOptions.Compression. */
+static int pageQuality(void *formats)
+{
+    return ((nc_doc_formats *)formats)->options.compression;
+}
+
 void *ncCreateNCDocFormatsObj(nc_doc_format_options options)
 {
     nc_doc_formats *formats = calloc(1, sizeof *formats);
@@ -277,7 +285,7 @@ int ncCreatePDF(void *formats, const char *output, const char **files, int count
     qpdf_data pdf = qpdf_init(), source;
     int error = qpdf_empty_pdf(pdf) & QPDF_ERRORS ? nc_fail(NC_GENERAL, "qpdf failed.", "An empty PDF could not be made.") : NC_NONE;
     for (int i = 0; i < count && !error; i++)
-        if (!(error = openAsPdf(&sources, files[i], &source)))
+        if (!(error = openAsPdf(&sources, files[i], pageQuality(formats), &source)))
             error = addPages(pdf, source, 0, qpdf_get_num_pages(source));
     if (!error)
         error = writePdf(pdf, output);
@@ -299,7 +307,7 @@ int ncLoadPage(void *formats, const char *path, int index, void **out, int *outS
     PIX *pix = NULL;
     if ((error = fileKind(path, &kind)) || (error = loadPage(path, kind, index, &pix)))
         return error;
-    error = nc_encode(pix, nc_leptonica_format(outputFormat(formats)), out, outSize);
+    error = nc_encode(pix, nc_leptonica_format(outputFormat(formats)), pageQuality(formats), out, outSize);
     pixDestroy(&pix);
     return error;
 }
@@ -316,7 +324,8 @@ int ncInsertPage(void *formats, const char *input, const char *insert, int index
         pdf_sources sources = { .count = 0 };
         qpdf_data pdf = qpdf_init(), original, inserted;
         qpdf_empty_pdf(pdf);
-        if (!(error = openAsPdf(&sources, input, &original)) && !(error = openAsPdf(&sources, insert, &inserted)) &&
+        if (!(error = openAsPdf(&sources, input, pageQuality(formats), &original)) &&
+            !(error = openAsPdf(&sources, insert, pageQuality(formats), &inserted)) &&
             !(error = addPages(pdf, original, 0, index)) && !(error = addPages(pdf, inserted, 0, qpdf_get_num_pages(inserted))) &&
             !(error = addPages(pdf, original, index, count)))
             error = writePdf(pdf, output);
@@ -329,9 +338,12 @@ int ncInsertPage(void *formats, const char *input, const char *insert, int index
         return error;
     if (!(error = loadPages(insert, &added))) {
         PIXA *joined = pixaCreate(count + pixaGetCount(added));
-        pixaJoin(joined, pages, 0, index - 1);
+        /* Leptonica reads an end of -1 as the last page, so the empty ranges are left out. */
+        if (index > 0)
+            pixaJoin(joined, pages, 0, index - 1);
         pixaJoin(joined, added, 0, -1);
-        pixaJoin(joined, pages, index, -1);
+        if (index < count)
+            pixaJoin(joined, pages, index, -1);
         error = writeTiff(output, joined);
         pixaDestroy(&joined);
         pixaDestroy(&added);
@@ -347,6 +359,8 @@ int ncDeletePage(void *formats, const char *input, int index, const char *output
         return error;
     if (index < 0 || index >= count)
         return pageCountError(input, index, count);
+    if (count == 1)
+        return nc_fail(NC_PARAMETER, "pageNo", "%s has one page only, and a document cannot be left without a page.", input);
     if (kind == KIND_PDF) {
         qpdf_data pdf = qpdf_init();
         qpdf_silence_errors(pdf);
@@ -381,11 +395,8 @@ int ncExtract(void *formats, const char *document, const char *folder, char ***f
         PIX *pix = NULL;
         if ((error = loadPage(document, kind, i, &pix)))
             break;
-        int pageFormat = format == NC_FORMAT_JPEG && pixGetDepth(pix) == 1 ? NC_FORMAT_PNG : format;
-        l_int32 leptonicaFormat = nc_leptonica_format(pageFormat);
-        char *name = pageFileName(folder, document, i, pageFormat);
-        if (pixWrite(name, pix, leptonicaFormat)) {
-            error = nc_fail(NC_FILE_NOT_FOUND, name, "The page image %s cannot be written.", name);
+        char *name = pageFileName(folder, document, i, format);
+        if ((error = nc_write_file(pix, nc_leptonica_format(format), pageQuality(formats), name))) {
             free(name);
         } else {
             (*files)[(*count)++] = name;

@@ -64,7 +64,7 @@ PIX *nc_decode(const unsigned char *data, int size)
     return pix;
 }
 
-int nc_encode(PIX *pix, int leptonicaFormat, void **out, int *outSize)
+int nc_encode(PIX *pix, int leptonicaFormat, int quality, void **out, int *outSize)
 {
     l_uint8 *encoded = NULL;
     size_t size = 0;
@@ -73,7 +73,8 @@ int nc_encode(PIX *pix, int leptonicaFormat, void **out, int *outSize)
     if (ready && leptonicaFormat == IFF_GIF && pixcmapGetCount(pixGetColormap(ready)) < 2)
         pixcmapAddColor(pixGetColormap(ready), 0, 0, 0);
     /* Leptonica writes a 1-bit page asked for as JPEG as 8-bit gray. */
-    int failed = !ready || pixWriteMem(&encoded, &size, ready, leptonicaFormat);
+    int failed = !ready || (leptonicaFormat == IFF_JFIF_JPEG ? pixWriteMemJpeg(&encoded, &size, ready, quality, 0)
+                                                              : pixWriteMem(&encoded, &size, ready, leptonicaFormat));
     pixDestroy(&ready);
     if (failed || !encoded || size == 0)
         return nc_fail(NC_GENERAL, "The image could not be encoded.", "Leptonica could not write the image in format %d.", leptonicaFormat);
@@ -88,10 +89,10 @@ int nc_encode(PIX *pix, int leptonicaFormat, void **out, int *outSize)
     return NC_NONE;
 }
 
-int nc_write_file(PIX *pix, int leptonicaFormat, const char *path)
+int nc_write_file(PIX *pix, int leptonicaFormat, int quality, const char *path)
 {
     void *data = NULL;
-    int size = 0, error = nc_encode(pix, leptonicaFormat, &data, &size);
+    int size = 0, error = nc_encode(pix, leptonicaFormat, quality, &data, &size);
     FILE *file = error ? NULL : fopen(path, "wb");
     if (!error && (!file || fwrite(data, 1, (size_t)size, file) != (size_t)size))
         error = nc_fail(NC_FILE_NOT_FOUND, path, "The file %s cannot be written.", path);
@@ -131,7 +132,7 @@ static int finish(const unsigned char *input, int inputSize, PIX *source, PIX *r
         pixDestroy(&source);
         return nc_fail(NC_GENERAL, "The image operation failed.", "Leptonica returned no image.");
     }
-    error = nc_encode(result, format, out, outSize);
+    error = nc_encode(result, format, 0, out, outSize);
     if (result != source)
         pixDestroy(&result);
     pixDestroy(&source);
@@ -387,7 +388,7 @@ int ncConvertImageBufferFormat(void *facade, const unsigned char *image, int siz
         return nc_fail(NC_PARAMETER, "outImgFormat", "%d is not an image format.", format);
     if (!(pix = nc_decode(image, size)))
         return NC_INVALID_DATA;
-    error = nc_encode(pix, nc_leptonica_format(format), out, outSize);
+    error = nc_encode(pix, nc_leptonica_format(format), 0, out, outSize);
     pixDestroy(&pix);
     return error;
 }
@@ -500,7 +501,7 @@ int ncSaveImageBufferToFile(void *facade, const unsigned char *image, int size, 
         return nc_fail(NC_PARAMETER, "outImgFormat", "%d is not an image format.", format);
     if (!(pix = nc_decode(image, size)))
         return NC_INVALID_DATA;
-    error = nc_write_file(pix, leptonicaFormat, fileName);
+    error = nc_write_file(pix, leptonicaFormat, 0, fileName);
     pixDestroy(&pix);
     return error;
 }

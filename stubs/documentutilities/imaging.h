@@ -19,10 +19,11 @@ int nc_format_of_leptonica(l_int32 format);
 int nc_format_of_buffer(const unsigned char *data, size_t size);
 /* Decodes image bytes; records InvalidData and returns NULL when they are no image. */
 PIX *nc_decode(const unsigned char *data, int size);
-/* Encodes pix in a Leptonica format into a malloc'd buffer for ncFreeMemory. */
-int nc_encode(PIX *pix, int leptonicaFormat, void **out, int *outSize);
+/* Encodes pix in a Leptonica format into a malloc'd buffer for ncFreeMemory; quality is a JPEG's
+   (1 to 100, 0 for Leptonica's default). */
+int nc_encode(PIX *pix, int leptonicaFormat, int quality, void **out, int *outSize);
 /* Writes pix to a file as nc_encode encodes it; records FileNotFound when it can't. */
-int nc_write_file(PIX *pix, int leptonicaFormat, const char *path);
+int nc_write_file(PIX *pix, int leptonicaFormat, int quality, const char *path);
 /* Reads a whole file into a malloc'd buffer; records FileNotFound when it can't. */
 int nc_read_file(const char *path, unsigned char **data, size_t *size);
 
