@@ -407,6 +407,8 @@ int ncLoadCaptureSource(nc_source_header *source)
     if (source->kind == SOURCE_TWAIN)
         return nc_twain_load(source, 1);
     source->loaded = 1;
+    /* A source loaded afresh is not suspended, even if it was suspended when it was unloaded. */
+    ((nc_jalralia_source *)source)->suspended = 0;
     return NC_NONE;
 }
 

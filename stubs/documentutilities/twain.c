@@ -87,15 +87,17 @@ int ncGetTwainSourceList(nc_twain_provider *provider, nc_tw_identity **sources, 
     return NC_NONE;
 }
 
-/* The data source whose name starts with the name of the device with that driver key, or empty. */
+/* Of the data sources whose names start with the name of the device with that driver key, the
+   shortest (the device's own), or empty. */
 int ncGetTwainNameFromHardware(void *provider, const nc_char16 *driverKey, nc_char16 **twainName)
 {
     char *key = nc_utf8_from_utf16(driverKey), deviceName[128];
     nc_tw_identity *sources;
     int count = listSources(&sources), found = -1;
     if (nc_device_name_for_driver_key(key, deviceName, sizeof deviceName) && deviceName[0])
-        for (int i = 0; i < count && found < 0; i++)
-            if (!strncmp(sources[i].productName, deviceName, strlen(deviceName)))
+        for (int i = 0; i < count; i++)
+            if (!strncmp(sources[i].productName, deviceName, strlen(deviceName)) &&
+                (found < 0 || strlen(sources[i].productName) < strlen(sources[found].productName)))
                 found = i;
     *twainName = nc_utf16_from_utf8(found >= 0 ? sources[found].productName : "");
     free(sources);
@@ -141,16 +143,17 @@ int nc_twain_load(void *handle, int load)
     return NC_NONE;
 }
 
-/* Delivers the feeder's sheets, no more than TransferCount when it is not -1, then completes. */
+/* Delivers the feeder's sheets, no more than TransferCount when it is not -1, or the first sheet
+   only with Feeder off, then completes. */
 int nc_twain_acquire(void *handle)
 {
     nc_twain_source *source = handle;
     nc_sheet *sheets;
     int count;
-    short limit = source->settings.transferCount.currentValue;
+    short limit = source->settings.settings.feeder.currentValue ? source->settings.transferCount.currentValue : 1;
     if (!source->header.loaded)
         return nc_fail(NC_INVALID_OPERATION, "The TWAIN source is not loaded.", "Load the TWAIN source before acquiring.");
-    count = nc_feed_sheets(source->settings.settings.duplex.currentValue, limit == -1 ? -1 : limit, &sheets);
+    count = nc_feed_sheets(source->settings.settings.duplex.currentValue, limit, &sheets);
     for (int i = 0; i < count; i++)
         source->pageCallback(sheets[i].front, (int)sheets[i].frontSize, sheets[i].rear, (int)sheets[i].rearSize);
     nc_free_sheets(sheets, count);
