@@ -22,9 +22,7 @@ namespace Jalralia.SDK.Tests
                     for (int y = height / 3; y < height * 8 / 10; y += height / 20)
                         graphics.FillRectangle(Brushes.DarkSlateGray, width / 10, y, width * 7 / 10, height / 60 + 1);
                 }
-                var stream = new MemoryStream();
-                bitmap.Save(stream, ImageFormat.Png);
-                return stream.ToArray();
+                return Encode(bitmap);
             }
         }
 

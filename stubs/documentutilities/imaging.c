@@ -218,9 +218,11 @@ int ncCropImageAuto(void *facade, const unsigned char *image, int size, int remo
         return NC_INVALID_DATA;
     bits = darkPixels(pix);
     /* Dark regions that touch the page's border, such as the triangles a deskewed scan brings in, are no content. */
-    PIX *inner = removeTriangularEdges && bits ? pixRemoveBorderConnComps(bits, 8) : pixClone(bits);
-    pixDestroy(&bits);
-    bits = inner;
+    if (removeTriangularEdges) {
+        PIX *inner = pixRemoveBorderConnComps(bits, 8);
+        pixDestroy(&bits);
+        bits = inner;
+    }
     pixClipToForeground(bits, NULL, &box);
     pixDestroy(&bits);
     /* A page without content is kept whole. */
@@ -396,23 +398,16 @@ int ncConvertImageBufferFormat(void *facade, const unsigned char *image, int siz
 int ncCompressImage(void *facade, const unsigned char *image, int size, int quality, void **out, int *outSize)
 {
     PIX *pix, *plain;
-    l_uint8 *encoded = NULL;
-    size_t length = 0;
+    int error;
     if (quality < 1 || quality > 100)
         return nc_fail(NC_PARAMETER, "outCompressedImgBufferQuality", "The quality %d is not between 1 and 100.", quality);
     if (!(pix = nc_decode(image, size)))
         return NC_INVALID_DATA;
     plain = pixGetDepth(pix) < 8 || pixGetColormap(pix) ? pixConvertTo8(pix, 0) : pixClone(pix);
-    pixWriteMemJpeg(&encoded, &length, plain, quality, 0);
+    error = nc_encode(plain, IFF_JFIF_JPEG, quality, out, outSize);
     pixDestroy(&plain);
     pixDestroy(&pix);
-    if (!encoded)
-        return nc_fail(NC_GENERAL, "The image could not be encoded.", "Leptonica could not write a JPEG.");
-    *out = malloc(length);
-    memcpy(*out, encoded, length);
-    lept_free(encoded);
-    *outSize = (int)length;
-    return NC_NONE;
+    return error;
 }
 
 /*
