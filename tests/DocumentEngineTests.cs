@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Threading;
 using System.Text.RegularExpressions;
 using Jalralia.SDK.DocumentEngine;
 using Xunit;
@@ -49,6 +51,15 @@ namespace Jalralia.SDK.Tests
 
             Assert.Null(TextFieldParserBase<ITextField>.timedRegex("abc", "([a-", RegexOptions.None, 1));
             Assert.Null(TextFieldParserBase<ITextField>.timedRegex(new string('a', 40) + "!", "^(a+)+$", RegexOptions.None, 1));
+
+            // The timed-out match stops too, and leaves no thread spinning behind.
+            Process self = Process.GetCurrentProcess();
+            Thread.Sleep(200);
+            self.Refresh();
+            TimeSpan used = self.TotalProcessorTime;
+            Thread.Sleep(1000);
+            self.Refresh();
+            Assert.True(self.TotalProcessorTime - used < TimeSpan.FromMilliseconds(500));
         }
     }
 }

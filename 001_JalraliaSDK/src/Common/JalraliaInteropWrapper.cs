@@ -36,7 +36,7 @@ namespace Jalralia.SDK.Common
         public delegate IntPtr ncGetLastErrorDetailsDelegate();
 
 
-        [DllImport("kernel32.dll")]
+        [DllImport("kernel32.dll", SetLastError = true)]
         private static extern IntPtr LoadLibraryEx(string lpFileName, IntPtr hFile, uint dwFlags);
 
         [DllImport("kernel32.dll", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
@@ -172,8 +172,6 @@ namespace Jalralia.SDK.Common
 
                     if (_hModule == IntPtr.Zero)
                     {
-                        // The DllImport for LoadLibraryEx does not set SetLastError, so this code
-                        // may not belong to the failed load.
                         int errCode = Marshal.GetLastWin32Error();
                         throw new ApplicationException(string.Format("Unable to load {0} at location {1}. Check the configuration path and try again.\n Error code {2}", dllName, dllPath, errCode));
                     }

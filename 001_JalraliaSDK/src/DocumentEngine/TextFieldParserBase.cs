@@ -61,7 +61,7 @@ namespace Jalralia.SDK.DocumentEngine
 
                 // The match runs on its own thread so the caller can stop waiting after the limit.
                 // The results come back through the captured collections variable.
-                thread = new Thread(() => doRegexMatch(strIn, regexPattern, options, ref waitHandle, out collections));
+                thread = new Thread(() => doRegexMatch(strIn, regexPattern, options, TimeSpan.FromSeconds(TimeOutInSecs), ref waitHandle, out collections));
                 // As a background thread, a match that is still running does not keep the process
                 // alive at shutdown.
                 thread.IsBackground = true;
@@ -78,8 +78,8 @@ namespace Jalralia.SDK.DocumentEngine
 
                 if (bNotTimedOut)
                 {
-                    // Interrupt only stops a thread that is blocked in a wait, sleep or join. The
-                    // caller gets null either way.
+                    // Interrupt only stops a thread that is blocked in a wait, sleep or join; the
+                    // match itself stops at the same limit. The caller gets null either way.
                     thread.Interrupt();
                     collections = null;
                 }
@@ -102,14 +102,14 @@ namespace Jalralia.SDK.DocumentEngine
         }
 
 
-        private static void doRegexMatch(string strIn, string regexPattern, RegexOptions options, ref AutoResetEvent waitHandle, out MatchCollection collections)
+        private static void doRegexMatch(string strIn, string regexPattern, RegexOptions options, TimeSpan matchTimeout, ref AutoResetEvent waitHandle, out MatchCollection collections)
         {
             collections = null;
             try
             {
                 // MatchCollection is evaluated lazily. The matching itself mostly runs when Count is
                 // read, so the Count check below does the work before the handle is signalled.
-                collections = Regex.Matches(strIn, regexPattern, options);
+                collections = Regex.Matches(strIn, regexPattern, options, matchTimeout);
 
                 if (collections.Count > 0)
                 {
@@ -120,12 +120,22 @@ namespace Jalralia.SDK.DocumentEngine
                 // An invalid pattern gives null here, on the worker thread, so the caller returns null.
                 collections = null;
             }
-
-            // After a timeout the caller sets the handle to null through the captured variable,
-            // and this check avoids signalling it then.
-            if (waitHandle != null)
+            catch (RegexMatchTimeoutException)
             {
-                waitHandle.Set();
+                // A match that runs past the limit stops here, and gives null as well.
+                collections = null;
+            }
+
+            // After a timeout the caller closes the handle and sets it to null through the captured
+            // variable, so it is read once, and a handle closed in between is not signalled.
+            AutoResetEvent handle = waitHandle;
+            if (handle != null)
+            {
+                try
+                {
+                    handle.Set();
+                }
+                catch (ObjectDisposedException) { }
             }
         }
     }
