@@ -10,7 +10,8 @@ namespace Jalralia.SDK.Tests
         private class Receiver : IDeviceReceiver
         {
             public readonly List<string> Heard = new List<string>();
-            public void NotifyDeviceConnected(IDevice device) { lock (Heard) Heard.Add("connected " + device); }
+            public DeviceManager LeaveOnConnect;
+            public void NotifyDeviceConnected(IDevice device) { lock (Heard) Heard.Add("connected " + device); LeaveOnConnect?.DisconnectReceiver(this); }
             public void NotifyDeviceRemoved(IDevice device) { lock (Heard) Heard.Add("removed " + device); }
             public void NotifySystemSuspend() { lock (Heard) Heard.Add("suspend"); }
             public void NotifySystemResume() { lock (Heard) Heard.Add("resume"); }
@@ -32,12 +33,22 @@ namespace Jalralia.SDK.Tests
                 folders.Plug("scanner", "04A9", "1905", "Scanner");
                 Assert.True(DeviceFolders.Eventually(() => receiver.Has("connected 04A9_1905")));
                 Assert.Equal("Scanner", manager.Devices.Single().Name);
-                folders.Pull("scanner");
+                var scanner = (Device)manager.Devices.Single();
+                Assert.False(scanner == null);
+                Assert.False(scanner.Equals((IDevice)null));
+
+                // A second scanner of the same model comes and goes; the first stays listed.
+                folders.Plug("scanner2", "04A9", "1905", "Scanner");
                 Assert.True(DeviceFolders.Eventually(() => { lock (events) return events.Count == 2; }));
+                folders.Pull("scanner2");
+                Assert.True(DeviceFolders.Eventually(() => { lock (events) return events.Count == 3; }));
+                Assert.Equal("key-scanner", manager.Devices.Single().DriverKey);
+                folders.Pull("scanner");
+                Assert.True(DeviceFolders.Eventually(() => { lock (events) return events.Count == 4; }));
 
                 Assert.True(receiver.Has("removed 04A9_1905"));
                 Assert.Empty(manager.Devices);
-                lock (events) Assert.Equal(new[] { NCDeviceEvent.DeviceConnected, NCDeviceEvent.DeviceRemoved }, events.ToArray());
+                lock (events) Assert.Equal(new[] { NCDeviceEvent.DeviceConnected, NCDeviceEvent.DeviceConnected, NCDeviceEvent.DeviceRemoved, NCDeviceEvent.DeviceRemoved }, events.ToArray());
             }
         }
 
@@ -71,7 +82,9 @@ namespace Jalralia.SDK.Tests
             using (var manager = new DeviceManager())
             {
                 var early = new Receiver();
+                var leaving = new Receiver { LeaveOnConnect = manager };
                 manager.AddDeviceClassFilter(DeviceManager.GUID_DEVINTERFACE_USB_DEVICE);
+                manager.ConnectReceiver(leaving);
                 manager.ConnectReceiver(early);
                 folders.Plug("scanner", "04A9", "1905", "Scanner");
                 Assert.True(DeviceFolders.Eventually(() => early.Has("connected 04A9_1905")));

@@ -46,13 +46,15 @@ namespace Jalralia.SDK.Tests
             m_provider.OnSourceConnectionChange += (sender, e) => { lock (connections) connections.Add(e.Connected); };
             m_folders.AddSheets(3);
             PlugAndLoad();
+            // A second run started when the first completes numbers its pages from 1 again.
+            m_adf.OnAcquireComplete += (sender, e) => { if (m_results.Count == 1) m_adf.Acquire(); };
 
             m_adf.Acquire();
             m_folders.Pull("adf");
 
-            Assert.Equal(new[] { 1, 2, 3 }, m_pages.Select(page => page.PageNumber).ToArray());
+            Assert.Equal(new[] { 1, 2, 3, 1, 2, 3 }, m_pages.Select(page => page.PageNumber).ToArray());
             Assert.All(m_pages, page => Assert.NotEmpty(page.FrontImage));
-            Assert.Equal(CaptureSourceResult.Success, m_results.Single().ResultType);
+            Assert.Equal(new[] { CaptureSourceResult.Success, CaptureSourceResult.Success }, m_results.Select(result => result.ResultType).ToArray());
             Assert.True(DeviceFolders.Eventually(() => !m_adf.IsAvailable));
             lock (connections) Assert.Equal(new[] { true, false }, connections.ToArray());
         }

@@ -24,8 +24,9 @@ typedef struct {
 } nc_tw_identity;
 #pragma pack(pop)
 
+/* A handle only: the provider keeps no state of its own. */
 typedef struct {
-    nc_tw_identity *sources;
+    char handle;
 } nc_twain_provider;
 
 typedef void (*nc_twain_complete_callback)(int result, const nc_char16 *description);
@@ -74,16 +75,15 @@ int ncCreateTwainCaptureProvider(nc_tw_identity *application, void **window, nc_
 
 void ncDisposeTwainCaptureProvider(nc_twain_provider *provider)
 {
-    free(provider->sources);
     free(provider);
 }
 
 /* The list stays owned by the provider. */
+/* The list is malloc'd for the caller, who releases it through ncFreeMemory. */
 int ncGetTwainSourceList(nc_twain_provider *provider, nc_tw_identity **sources, unsigned int *count)
 {
-    free(provider->sources);
-    *count = (unsigned int)listSources(&provider->sources);
-    *sources = provider->sources;
+    (void)provider;
+    *count = (unsigned int)listSources(sources);
     return NC_NONE;
 }
 

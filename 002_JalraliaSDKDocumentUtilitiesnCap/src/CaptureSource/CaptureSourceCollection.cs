@@ -12,7 +12,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource {
 		/// The lock is static, so every instance of one closed generic type shares it, and locking
 		/// on one collection blocks the others of that type.
 		/// </summary>
-		private static readonly object m_sourceLock = new object();
+		protected static readonly object m_sourceLock = new object();
 		/// <summary>
 		/// List of capture sources.
 		/// </summary>
@@ -39,8 +39,8 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource {
 		}
 
 		/// <summary>
-		/// The lock only covers handing out the reference; callers that enumerate or change the
-		/// returned list do so outside any lock.
+		/// The lock only covers handing out the reference; a caller that enumerates or changes the
+		/// returned list takes m_sourceLock around it.
 		/// </summary>
 		internal ICollection<TSource> InternalList {
 			get {

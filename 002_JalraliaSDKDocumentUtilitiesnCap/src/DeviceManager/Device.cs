@@ -35,11 +35,14 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.DeviceManager
         #region Comparator Interface
         /// <summary>
         /// This operator is chosen only when the left operand is statically a Device. With two
-        /// IDevice-typed operands, == compares references. String.CompareTo uses a
-        /// culture-sensitive comparison.
+        /// IDevice-typed operands, == compares references. A null operand equals only null.
+        /// String.CompareTo uses a culture-sensitive comparison.
         /// </summary>
         public static bool operator ==(Device deviceA, IDevice deviceB)
         {
+            if (ReferenceEquals(deviceA, null) || ReferenceEquals(deviceB, null))
+                return ReferenceEquals(deviceA, deviceB);
+
             return (0 == deviceA.VendorId.CompareTo(deviceB.VendorId) &&
                     0 == deviceA.ProductId.CompareTo(deviceB.ProductId));
         }

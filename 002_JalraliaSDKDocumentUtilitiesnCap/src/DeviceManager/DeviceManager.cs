@@ -230,7 +230,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.DeviceManager
 
         private ICollection<Guid> m_deviceClassFilters;
         private ICollection<IDeviceReceiver> m_deviceReceivers;
-        private ICollection<IDevice> m_devices;
+        private List<IDevice> m_devices;
         #endregion
 
         #region Constructors
@@ -251,8 +251,8 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.DeviceManager
         /// <summary>
         /// Called from native code with four UTF-16 string pointers. A Device is built for every
         /// event type, including suspend and resume. The receiver lock is held for the whole
-        /// dispatch, so receivers and OnDeviceEvent handlers run under it and the receiver list
-        /// cannot change mid-loop.
+        /// dispatch, so receivers and OnDeviceEvent handlers run under it and no other thread
+        /// changes the receiver list mid-loop.
         /// </summary>
         private void __DeviceEventCallback(NCDeviceEvent eventType, IntPtr vid, IntPtr pid, IntPtr name, IntPtr driverKey)
         {
@@ -278,25 +278,26 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.DeviceManager
                 {
                     lock (m_deviceLock)
                     {
-                        // Removal matches on vendor and product id only, and removes at most one
-                        // entry. If two devices share both ids, the first one in the list is
-                        // removed.
+                        // Removal matches on vendor id, product id and driver key, and removes at
+                        // most one entry: that very entry, since two devices of one model are equal.
                         foreach (IDevice d in m_devices)
                         {
                             if (d.ProductId.CompareTo(device.ProductId) == 0 &&
-                                d.VendorId.CompareTo(device.VendorId) == 0)
+                                d.VendorId.CompareTo(device.VendorId) == 0 &&
+                                d.DriverKey == device.DriverKey)
                             {
-                                m_devices.Remove(d);
+                                m_devices.RemoveAll(entry => ReferenceEquals(entry, d));
                                 break;
                             }
                         }
                     }
                 }
 
-                // Receivers are notified in the order they were connected. Event types other than
+                // Receivers are notified in the order they were connected, from a copy of the list,
+                // so a receiver may disconnect itself while it is told. Event types other than
                 // these four are not passed to receivers, but they are still raised through
                 // OnDeviceEvent below.
-                foreach (IDeviceReceiver r in m_deviceReceivers)
+                foreach (IDeviceReceiver r in new List<IDeviceReceiver>(m_deviceReceivers))
                 {
                     switch (eventType)
                     {

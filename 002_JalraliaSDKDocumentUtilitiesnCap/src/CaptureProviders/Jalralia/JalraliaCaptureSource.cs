@@ -499,13 +499,13 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia
 
                 DocumentUtilitiesInterop.Instance.HandleInteropError(ret);
 
+                // Resets the counter so the first feeder page callback of this run numbers from 1.
+                m_pageNumber = 0;
                 ret = DocumentUtilitiesInterop.Instance.ncAcquireCaptureSource(m_interopObj);
                 if (ret != JalraliaInteropWrapper.JalraliaInteropError.None)
                     SetOperation(JalraliaCaptureSourceOperationType.None);
 
                 DocumentUtilitiesInterop.Instance.HandleInteropError(ret);
-                // Resets the counter so the next feeder page callback numbers from 1.
-                m_pageNumber = 0;
             }
         }
 

@@ -11,11 +11,6 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia {
 	/// </summary>
 	public class JalraliaCaptureSourceCollection : CaptureSourceCollection<IJalraliaCaptureSource, IJalraliaCaptureSourceSettings, IJalraliaCapturePage, IJalraliaCaptureSourceResult>, IJalraliaCaptureSourceCollection {
 		/// <summary>
-		/// This static lock is separate from the base class lock, so lookups here and base members
-		/// such as Add do not exclude each other.
-		/// </summary>
-		private static readonly object m_sourceLock = new object();
-		/// <summary>
 		/// Get a capture source by device.
 		/// </summary>
 		/// <param name="device">Device to find source for</param>

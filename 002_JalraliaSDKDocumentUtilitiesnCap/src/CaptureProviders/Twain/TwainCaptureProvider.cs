@@ -87,6 +87,9 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Twain
 				// Advances for skipped entries too, so the pointer stays aligned with the index.
 				next += Marshal.SizeOf(typeof(InteropTwainIdentity));
 			}
+
+			// The list is the caller's to release, through the native allocator.
+			DocumentUtilitiesInterop.Instance.ncFreeMemory(identities);
 		}
 
 		/// <summary>

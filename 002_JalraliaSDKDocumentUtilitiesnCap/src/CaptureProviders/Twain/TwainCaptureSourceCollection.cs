@@ -7,8 +7,6 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Twain
     /// </summary>
     public class TwainCaptureSourceCollection : CaptureSourceCollection<ITwainCaptureSource, ITwainCaptureSourceSettings, ITwainCapturePage, ITwainCaptureSourceResult>, ITwainCaptureSourceCollection
     {
-        private static readonly object m_sourceLock = new object();
-
         /// <summary>
         /// Returns null when no source has that identity.
         /// </summary>

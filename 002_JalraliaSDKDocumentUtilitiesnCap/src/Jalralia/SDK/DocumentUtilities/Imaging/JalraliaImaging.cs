@@ -675,7 +675,8 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             }
 
             int Quality = -1;
-            DocumentUtilitiesInterop.Instance.ncDetectCompressionFactorBuffer(m_interopObj, image, image.Length, out Quality);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncDetectCompressionFactorBuffer(m_interopObj, image, image.Length, out Quality);
+            DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
             return Quality;
         }
