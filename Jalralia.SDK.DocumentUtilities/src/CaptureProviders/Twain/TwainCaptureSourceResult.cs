@@ -1,36 +1,25 @@
 using Jalralia.SDK.DocumentUtilities.nCapture.CaptureSource;
 
-
 namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Twain
 {
-	/// <summary>
-	/// Adds the TWAIN-specific return code to the general result.
-	/// </summary>
-	public interface ITwainCaptureSourceResult
-		: ICaptureSourceResult
-	{
-		TwainReturnCode Code { get; }
-	}
+    /// <summary>
+    /// The result of a TWAIN acquire: its TWAIN code, the common result kind and a description.
+    /// </summary>
+    public class TwainCaptureSourceResult : ITwainCaptureSourceResult
+    {
+        public TwainCaptureSourceResult(TwainReturnCode code, CaptureSourceResult result, string description)
+        {
+            m_code = code;
+            m_result = result;
+            m_desc = description;
+        }
 
-	/// <summary>
-	/// Defines Twain result codes
-	/// </summary>
-	/// <see cref="http://www.twain.org/documents/TWAIN-2.0.pdf"/>
-	/// <see cref="http://www.twain.org/pages/devs/twain-r210/"/>
-	public enum TwainReturnCode
-	{
-		/// <summary>
-		/// Success is value 0, so the default value of this enum means success.
-		/// </summary>
-		Success,
-		UnknownError,
-		LowMemory,
-		NoDataSource,
-		MaxConnections,
-		OperationError,
-		OperationCancelled,
-		SourceInUse,
-		PaperJam,
-        InvalidImageParameters,
+        public TwainReturnCode Code { get { return m_code; } }
+        public CaptureSourceResult ResultType { get { return m_result; } }
+        public string Description { get { return m_desc; } }
+
+        private TwainReturnCode m_code;
+        private CaptureSourceResult m_result;
+        private string m_desc;
     }
 }
