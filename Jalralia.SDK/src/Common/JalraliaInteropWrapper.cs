@@ -196,8 +196,7 @@ namespace Jalralia.SDK.Common
 
                 if (functionPtr == IntPtr.Zero)
                 {
-                    int result = Marshal.GetLastWin32Error();
-                    throw new ApplicationException(string.Format("Invalid Library!"));
+                    throw new ApplicationException("Invalid Library!");
                 }
 
                 try
@@ -242,9 +241,9 @@ namespace Jalralia.SDK.Common
         {
             lock (m_lockObj)
             {
-                this._ncFreeMemory = (ncFreeMemoryDelegate)this.GetFunction<ncFreeMemoryDelegate>("ncFreeMemory");
-                this._ncGetLastErrorSummary = (ncGetLastErrorSummaryDelegate)this.GetFunction<ncGetLastErrorSummaryDelegate>("ncGetLastErrorSummary");
-                this._ncGetLastErrorDetails = (ncGetLastErrorDetailsDelegate)this.GetFunction<ncGetLastErrorDetailsDelegate>("ncGetLastErrorDetails");
+                this._ncFreeMemory = this.GetFunction<ncFreeMemoryDelegate>("ncFreeMemory");
+                this._ncGetLastErrorSummary = this.GetFunction<ncGetLastErrorSummaryDelegate>("ncGetLastErrorSummary");
+                this._ncGetLastErrorDetails = this.GetFunction<ncGetLastErrorDetailsDelegate>("ncGetLastErrorDetails");
             }
         }
 

@@ -88,10 +88,10 @@ namespace Jalralia.SDK.Configuration
         protected override void SetupDelegates()
         {
             base.SetupDelegates();
-            _ncSetConfiguration = (ncSetConfigurationDelegate)GetFunction<ncSetConfigurationDelegate>("ncSetConfiguration");
-            _ncGetConfiguration = (ncGetConfigurationDelegate)GetFunction<ncGetConfigurationDelegate>("ncGetConfiguration");
+            _ncSetConfiguration = GetFunction<ncSetConfigurationDelegate>("ncSetConfiguration");
+            _ncGetConfiguration = GetFunction<ncGetConfigurationDelegate>("ncGetConfiguration");
 
-            m_resetLastError = (ncResetLastErrorDelegate)GetFunction<ncResetLastErrorDelegate>("ncResetLastError");
+            m_resetLastError = GetFunction<ncResetLastErrorDelegate>("ncResetLastError");
         }
     }
 }

@@ -45,9 +45,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData = IntPtr.Zero;
             int outDataLength = 0;
 
-            // image is never null at this point, so DataLen is always image.Length.
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncManualBinarize(m_interopObj, image, DataLen, Threshold, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncManualBinarize(m_interopObj, image, image.Length, Threshold, out outData, out outDataLength);
             
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
             // This tells the GC about the native buffer so it schedules collections with that size
@@ -103,8 +101,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData = IntPtr.Zero;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncAdaptiveBinarize(m_interopObj, image, DataLen, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncAdaptiveBinarize(m_interopObj, image, image.Length, out outData, out outDataLength);
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
             GC.AddMemoryPressure(outDataLength);
@@ -168,8 +165,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData = IntPtr.Zero;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncCropImageAuto(m_interopObj, image, DataLen, bRemoveTriangularEdges, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncCropImageAuto(m_interopObj, image, image.Length, bRemoveTriangularEdges, out outData, out outDataLength);
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
             GC.AddMemoryPressure(outDataLength);
@@ -214,8 +210,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData = IntPtr.Zero;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncCropImageManual(m_interopObj, image, DataLen, 
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncCropImageManual(m_interopObj, image, image.Length, 
                 cropRegion.Left, cropRegion.Top, cropRegion.Right, cropRegion.Bottom, out outData, out outDataLength);
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
@@ -261,8 +256,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData = IntPtr.Zero;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncCropImageMobile(m_interopObj, image, DataLen, hysteresisLow, hysteresisHi, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncCropImageMobile(m_interopObj, image, image.Length, hysteresisLow, hysteresisHi, out outData, out outDataLength);
 
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
@@ -303,8 +297,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData = IntPtr.Zero;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncEnhanceBackground(m_interopObj, image, DataLen, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncEnhanceBackground(m_interopObj, image, image.Length, out outData, out outDataLength);
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
             GC.AddMemoryPressure(outDataLength);
@@ -349,8 +342,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData = IntPtr.Zero;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncResizeAspectRatioFixed(m_interopObj, image, DataLen, width, height, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncResizeAspectRatioFixed(m_interopObj, image, image.Length, width, height, out outData, out outDataLength);
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
             GC.AddMemoryPressure(outDataLength);
@@ -395,8 +387,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData = IntPtr.Zero;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncRotate(m_interopObj, image, DataLen, rotation, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncRotate(m_interopObj, image, image.Length, rotation, out outData, out outDataLength);
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
             GC.AddMemoryPressure(outDataLength);
@@ -440,8 +431,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncRotateAngle(m_interopObj, image, DataLen, rotationAngle, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncRotateAngle(m_interopObj, image, image.Length, rotationAngle, out outData, out outDataLength);
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
             GC.AddMemoryPressure(outDataLength);
@@ -485,8 +475,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncRotateSlope(m_interopObj, image, DataLen, rotation, slope, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncRotateSlope(m_interopObj, image, image.Length, rotation, slope, out outData, out outDataLength);
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
             GC.AddMemoryPressure(outDataLength);
@@ -530,8 +519,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncZoom(m_interopObj, image, DataLen, zoomFactor, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncZoom(m_interopObj, image, image.Length, zoomFactor, out outData, out outDataLength);
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
             GC.AddMemoryPressure(outDataLength);
@@ -566,7 +554,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
 		/// </summary>
 		public bool CanConvert(byte[] image, JalraliaImageFormat currentFormat)
         {
-            return !((currentFormat == JalraliaImageFormat.Unknown));
+            return currentFormat != JalraliaImageFormat.Unknown;
         }
 
         public byte[] ConvertImageFormat(byte[] image, JalraliaImageFormat currentFormat)
@@ -585,8 +573,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData = IntPtr.Zero;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncConvertImageBufferFormat(m_interopObj, image, DataLen, currentFormat, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncConvertImageBufferFormat(m_interopObj, image, image.Length, currentFormat, out outData, out outDataLength);
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
             GC.AddMemoryPressure(outDataLength);
@@ -636,8 +623,7 @@ namespace Jalralia.SDK.DocumentUtilities.Imaging
             IntPtr outData = IntPtr.Zero;
             int outDataLength = 0;
 
-            int DataLen = ((null != image) ? image.Length : 0);
-            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncCompressImage(m_interopObj, image, DataLen, CompressionQuality, out outData, out outDataLength);
+            JalraliaInteropWrapper.JalraliaInteropError err = DocumentUtilitiesInterop.Instance.ncCompressImage(m_interopObj, image, image.Length, CompressionQuality, out outData, out outDataLength);
             DocumentUtilitiesInterop.Instance.HandleInteropError(err);
 
             GC.AddMemoryPressure(outDataLength);
