@@ -118,7 +118,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia
             else
                 m_pageNumber = 1;
 
-            NotifyAcquirePageComplate(
+            NotifyAcquirePageComplete(
                 new JalraliaCapturePage(frontBufferCopy, rearBufferCopy, m_pageNumber));
 
             frontBufferCopy = null;
@@ -177,23 +177,23 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia
         private IDevice GetDeviceInfo()
         {
             CreateInteropObject();
+            IntPtr vid = IntPtr.Zero;
+            IntPtr pid = IntPtr.Zero;
             IntPtr name = IntPtr.Zero;
-            IntPtr manufacturer = IntPtr.Zero;
-            IntPtr vendorIdentifier = IntPtr.Zero;
-            IntPtr productIdentifier = IntPtr.Zero;
+            IntPtr driverKey = IntPtr.Zero;
 
             var ret = DocumentUtilitiesInterop.Instance.ncGetCaptureSourceDeviceInfo(m_interopObj,
+                                                                                  out vid,
+                                                                                  out pid,
                                                                                   out name,
-                                                                                  out manufacturer,
-                                                                                  out vendorIdentifier,
-                                                                                  out productIdentifier);
+                                                                                  out driverKey);
             DocumentUtilitiesInterop.Instance.HandleInteropError(ret);
 
             IDevice device = new Device(
+                DocumentUtilitiesInterop.Instance.GetString(vid, true),
+                DocumentUtilitiesInterop.Instance.GetString(pid, true),
                 DocumentUtilitiesInterop.Instance.GetString(name, true),
-                DocumentUtilitiesInterop.Instance.GetString(manufacturer, true),
-                DocumentUtilitiesInterop.Instance.GetString(vendorIdentifier, true),
-                DocumentUtilitiesInterop.Instance.GetString(productIdentifier, true));
+                DocumentUtilitiesInterop.Instance.GetString(driverKey, true));
 
             return device;
         }
@@ -304,7 +304,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia
             SetOperation(JalraliaCaptureSourceOperationType.None);
         }
 
-        void NotifyAcquirePageComplate(IJalraliaCapturePage page)
+        void NotifyAcquirePageComplete(IJalraliaCapturePage page)
         {
             RaiseOnAcquirePageComplete(page);
         }

@@ -87,7 +87,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Twain
 			if (this.Parent.IsFiltering)
 			{
 				this.Parent.IsFiltering = false;
-				Application.RemoveMessageFilter((IMessageFilter)this.Parent);
+				Application.RemoveMessageFilter(this.Parent);
 			}
 
 			var captureSourceResult = CaptureSourceResult.Failure;
@@ -142,7 +142,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Twain
 				Marshal.Copy(rearBuffer, rearBufferData, 0, rearBufferSize);
 			}
 
-			this.NotifyAcquirePageComplate(new TwainCapturePage(frontBufferData, rearBufferData, 1));
+			this.NotifyAcquirePageComplete(new TwainCapturePage(frontBufferData, rearBufferData, 1));
 
 			frontBufferData = null;
 			rearBufferData = null;
@@ -155,7 +155,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Twain
 			GC.Collect();
 		}
 
-		private void NotifyAcquirePageComplate(ITwainCapturePage page)
+		private void NotifyAcquirePageComplete(ITwainCapturePage page)
 		{
 			this.RaiseOnAcquirePageComplete(page);
 		}
@@ -338,7 +338,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Twain
 				if (!Parent.IsFiltering)
 				{
 					Parent.IsFiltering = true;
-					Application.AddMessageFilter((IMessageFilter)this.Parent);
+					Application.AddMessageFilter(this.Parent);
 				}
 
 				result = DocumentUtilitiesInterop.Instance.ncAcquireCaptureSource(m_interopObj);
@@ -350,7 +350,7 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Twain
 					if (Parent.IsFiltering)
 					{
 						Parent.IsFiltering = false;
-						Application.RemoveMessageFilter((IMessageFilter)this.Parent);
+						Application.RemoveMessageFilter(this.Parent);
 					}
 				}
 
