@@ -52,11 +52,6 @@ namespace Jalralia.SDK.DocumentEngine
 
             try
             {
-                waitHandle = null;
-
-                bool bNotTimedOut = false;
-                bNotTimedOut = false;
-
                 waitHandle = new AutoResetEvent(false);
 
                 // The match runs on its own thread so the caller can stop waiting after the limit.
@@ -70,13 +65,11 @@ namespace Jalralia.SDK.DocumentEngine
 
                 // WaitOne takes milliseconds, so 10 seconds gives 10000. The product is an int, so
                 // very large second counts overflow.
-                int nTimeInTicks = 1000 * TimeOutInSecs;
-                // The flag is true when the wait timed out, even though its name suggests the
-                // opposite.
-                bNotTimedOut = !waitHandle.WaitOne(nTimeInTicks, false);
+                int nTimeInMilliseconds = 1000 * TimeOutInSecs;
+                bool bTimedOut = !waitHandle.WaitOne(nTimeInMilliseconds, false);
 
 
-                if (bNotTimedOut)
+                if (bTimedOut)
                 {
                     // Interrupt only stops a thread that is blocked in a wait, sleep or join; the
                     // match itself stops at the same limit. The caller gets null either way.
