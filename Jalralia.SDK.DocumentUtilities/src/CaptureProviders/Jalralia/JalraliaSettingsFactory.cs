@@ -69,18 +69,18 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia {
 		public override Resolution CreateResolution() {
 			// The array length comes from the driver's count, so a count of zero gives an empty
 			// array and an empty list of supported values.
-			int[] intRes = new int[this.m_interopSettings.resolution.supportedValuesSize];
+			int[] resolutionValues = new int[this.m_interopSettings.resolution.supportedValuesSize];
 			// The copy is skipped on zero so the native pointer is never read when there are no
 			// values, where it may not point at anything.
 			if ( this.m_interopSettings.resolution.supportedValuesSize > 0 ) {
-				Marshal.Copy( this.m_interopSettings.resolution.supportedValues, intRes, 0, this.m_interopSettings.resolution.supportedValuesSize );
+				Marshal.Copy( this.m_interopSettings.resolution.supportedValues, resolutionValues, 0, this.m_interopSettings.resolution.supportedValuesSize );
 			}
 
 			var resolutionList = new List<ImageResolution>();
-			for ( int i = 0; i < intRes.Length; i++ ) {
+			for ( int i = 0; i < resolutionValues.Length; i++ ) {
 				// Each native integer is cast straight to the enum; a value the enum does not name
 				// is kept as a plain number and no error is raised.
-				resolutionList.Add( (ImageResolution)intRes[i] );
+				resolutionList.Add( (ImageResolution)resolutionValues[i] );
 			}
 
 			// The object initializer runs after the constructor, so the driver's current value
@@ -97,14 +97,14 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia {
 		public override ColorMode CreateColorMode() {
 			// Same pattern as resolution: a zero count gives an empty list and skips the native
 			// copy.
-			int[] intCm = new int[this.m_interopSettings.colorMode.supportedValuesSize];
+			int[] colorModeValues = new int[this.m_interopSettings.colorMode.supportedValuesSize];
 			if ( this.m_interopSettings.colorMode.supportedValuesSize > 0 ) {
-				Marshal.Copy( this.m_interopSettings.colorMode.supportedValues, intCm, 0, this.m_interopSettings.colorMode.supportedValuesSize );
+				Marshal.Copy( this.m_interopSettings.colorMode.supportedValues, colorModeValues, 0, this.m_interopSettings.colorMode.supportedValuesSize );
 			}
 
 			var colorModeList = new List<PixelType>();
-			for ( int i = 0; i < intCm.Length; i++ ) {
-				colorModeList.Add( (PixelType)intCm[i] );
+			for ( int i = 0; i < colorModeValues.Length; i++ ) {
+				colorModeList.Add( (PixelType)colorModeValues[i] );
 			}
 
 			return new ColorMode( this.m_interopSettings.colorMode.supported, this.m_interopSettings.colorMode.defaultValue, colorModeList ) {
@@ -119,14 +119,14 @@ namespace Jalralia.SDK.DocumentUtilities.nCapture.CaptureProviders.Jalralia {
 		public override ImageSize CreateImageSize() {
 			// Same pattern as resolution: a zero count gives an empty list and skips the native
 			// copy.
-			int[] intIs = new int[this.m_interopSettings.imageSize.supportedValuesSize];
+			int[] imageSizeValues = new int[this.m_interopSettings.imageSize.supportedValuesSize];
 			if ( this.m_interopSettings.imageSize.supportedValuesSize > 0 ) {
-				Marshal.Copy( this.m_interopSettings.imageSize.supportedValues, intIs, 0, this.m_interopSettings.imageSize.supportedValuesSize );
+				Marshal.Copy( this.m_interopSettings.imageSize.supportedValues, imageSizeValues, 0, this.m_interopSettings.imageSize.supportedValuesSize );
 			}
 
 			var imageFrameSizeList = new List<ImageFrameSize>();
-			for ( int i = 0; i < intIs.Length; i++ ) {
-				imageFrameSizeList.Add( (ImageFrameSize)intIs[i] );
+			for ( int i = 0; i < imageSizeValues.Length; i++ ) {
+				imageFrameSizeList.Add( (ImageFrameSize)imageSizeValues[i] );
 			}
 
 			return new ImageSize( this.m_interopSettings.imageSize.supported, this.m_interopSettings.imageSize.defaultValue, imageFrameSizeList ) {

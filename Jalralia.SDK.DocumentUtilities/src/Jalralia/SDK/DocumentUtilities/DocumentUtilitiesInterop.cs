@@ -66,7 +66,7 @@ namespace Jalralia.SDK.DocumentUtilities
             }
         }
 
-        #region triplix
+        #region Delegate Properties
 
         public ncCreateDeviceManagerDelegate ncCreateDeviceManager
         {
@@ -264,7 +264,7 @@ namespace Jalralia.SDK.DocumentUtilities
         {
             get
             {
-                return m_disposeTwinSource;
+                return m_disposeTwainSource;
             }
         }
 
@@ -429,7 +429,7 @@ namespace Jalralia.SDK.DocumentUtilities
         {
             get
             {
-                return _ncDetectCompressionFactorDelegate;
+                return _ncDetectCompressionFactorBuffer;
             }
         }
         public ncGetImageInformationDelegate ncGetImageInformation
@@ -509,7 +509,7 @@ namespace Jalralia.SDK.DocumentUtilities
                 return _ncDocFormatCreatePDF;
             }
         }
-        public ncDocFormatGetPageNumberDelegate ncDocFormatGetNumberOfPages
+        public ncDocFormatGetNumberOfPagesDelegate ncDocFormatGetNumberOfPages
         {
             get
             {
@@ -596,7 +596,7 @@ namespace Jalralia.SDK.DocumentUtilities
             m_getTwainSourceList = GetFunction<ncGetTwainSourceListDelegate>("ncGetTwainSourceList");
             m_getTwainName = GetFunction<ncGetTwainNameFromHardwareDelegate>("ncGetTwainNameFromHardware");
             m_createTwainSource = GetFunction<ncCreateTwainCaptureSourceDelegate>("ncCreateTwainCaptureSource");
-            m_disposeTwinSource = GetFunction<ncDisposeTwainCaptureSourceDelegate>("ncDisposeTwainCaptureSource");
+            m_disposeTwainSource = GetFunction<ncDisposeTwainCaptureSourceDelegate>("ncDisposeTwainCaptureSource");
             m_processTwainMessage = GetFunction<ncProcessTwainMessageDelegate>("ncProcessTwainMessage");
             // Both Twain settings delegates bind to the same native exports as the generic
             // settings delegates above, ncGetCaptureSourceSettings and ncSetCaptureSourceSettings.
@@ -627,9 +627,7 @@ namespace Jalralia.SDK.DocumentUtilities
             _ncGetImageFormatFromBuffer = GetFunction<ncGetImageFormatFromBufferDelegate>("ncGetImageFormatFromBuffer");
             _ncGetImageInformation = GetFunction<ncGetImageInformationDelegate>("ncGetImageInformation");
             _ncDetectCompressionFactor = GetFunction<ncDetectCompressionFactorDelegate>("ncDetectCompressionFactor");
-            // The buffer variant of compression-factor detection is stored in a field named with a
-            // Delegate suffix. It is exposed as ncDetectCompressionFactorBuffer.
-            _ncDetectCompressionFactorDelegate = GetFunction<ncDetectCompressionFactorBufferDelegate>("ncDetectCompressionFactorBuffer");
+            _ncDetectCompressionFactorBuffer = GetFunction<ncDetectCompressionFactorBufferDelegate>("ncDetectCompressionFactorBuffer");
             _ncCompressImage = GetFunction<ncCompressImageDelegate>("ncCompressImage");
             _ncDetectBlankPage = GetFunction<ncDetectBlankPageDelegate>("ncDetectBlankPage");
             _ncAutoDetectDocumentType = GetFunction<ncAutoDetectDocumentTypeDelegate>("ncAutoDetectDocumentType");
@@ -646,7 +644,7 @@ namespace Jalralia.SDK.DocumentUtilities
            _ncDocFormatDispose = GetFunction<ncDocFormatDisposeDelegate>("ncDisposeNCDocFormatsObj");
            _ncDocFormatCreateMultiPageTiff = GetFunction<ncDocFormatCreateMultiPageTiffDelegate>("ncCreateMultiPageTiff");
            _ncDocFormatCreatePDF = GetFunction<ncDocFormatCreatePDFDelegate>("ncCreatePDF");
-           _ncDocFormatGetNumberOfPages = GetFunction<ncDocFormatGetPageNumberDelegate>("ncGetPages");
+           _ncDocFormatGetNumberOfPages = GetFunction<ncDocFormatGetNumberOfPagesDelegate>("ncGetPages");
            _ncDocFormatLoadPage = GetFunction<ncDocFormatLoadPageDelegate>("ncLoadPage");
            _ncDocFormatInsertPage = GetFunction<ncDocFormatInsertDelegate>("ncInsertPage");
            _ncDocFormatDeletePage = GetFunction<ncDocFormatDeleteDelegate>("ncDeletePage");
@@ -655,7 +653,7 @@ namespace Jalralia.SDK.DocumentUtilities
 
         }
 
-        #region triplix
+        #region Delegates
 
         #region Device Manager Delegates
 
@@ -878,21 +876,21 @@ namespace Jalralia.SDK.DocumentUtilities
         public delegate JalraliaInteropError ncRotateSlopeDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)] Byte[] inImg, Int32 nInImg, ImageRotation rotation, Int32 slope, out JalraliaInteropObj rotatedImg, out Int32 nRotatedImg);
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        public delegate JalraliaInteropError ncZoomDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)] Byte[] pInImg, Int32 nInImgLen, double zoomFactor, out JalraliaInteropObj pCropImg, out Int32 ncropLen);
+        public delegate JalraliaInteropError ncZoomDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)] Byte[] pInImg, Int32 nInImgLen, double zoomFactor, out JalraliaInteropObj pOutImg, out Int32 nOutImgLen);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        public delegate JalraliaInteropError ncResizeAspectRatioFixedDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)] Byte[] pInImg, Int32 nInImgLen, Int32 inNewWidth, Int32 inNewHeight, out JalraliaInteropObj pCropImg, out Int32 ncropLen);
+        public delegate JalraliaInteropError ncResizeAspectRatioFixedDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)] Byte[] pInImg, Int32 nInImgLen, Int32 inNewWidth, Int32 inNewHeight, out JalraliaInteropObj pOutImg, out Int32 nOutImgLen);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        public delegate JalraliaInteropError ncAdaptiveBinarizeDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)]Byte[] pInImg, Int32 nInImgLen, out JalraliaInteropObj pCropImg, out Int32 ncropLen);
+        public delegate JalraliaInteropError ncAdaptiveBinarizeDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)]Byte[] pInImg, Int32 nInImgLen, out JalraliaInteropObj pOutImg, out Int32 nOutImgLen);
         /// <summary>
         /// inContrastPercentage is an Int32 percentage passed straight through; no range is checked
         /// on this side.
         /// </summary>
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        public delegate JalraliaInteropError ncManualBinarizeDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)]Byte[] pInImg, Int32 nInImgLen, Int32 inContrastPercentage, out JalraliaInteropObj pCropImg, out Int32 ncropLen);
+        public delegate JalraliaInteropError ncManualBinarizeDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)]Byte[] pInImg, Int32 nInImgLen, Int32 inContrastPercentage, out JalraliaInteropObj pOutImg, out Int32 nOutImgLen);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate JalraliaInteropError ncEnhanceBackgroundDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)]Byte[] pInImg, Int32 nInImgLen, out JalraliaInteropObj pContrastAdjustImg, out Int32 ncontrastadjustLen);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        public delegate JalraliaInteropError ncConvertImageBufferFormatDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)]Byte[] pInImg, Int32 nInImgLen, JalraliaImageFormat outImgFormat, out JalraliaInteropObj pCropImg, out Int32 ncropLen);
+        public delegate JalraliaInteropError ncConvertImageBufferFormatDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)]Byte[] pInImg, Int32 nInImgLen, JalraliaImageFormat outImgFormat, out JalraliaInteropObj pOutImg, out Int32 nOutImgLen);
         /// <summary>
         /// bValid is marshalled as a single byte (U1) to match a one-byte native boolean. Without
         /// that attribute it would use the 4-byte default.
@@ -914,7 +912,7 @@ namespace Jalralia.SDK.DocumentUtilities
         public delegate JalraliaInteropError ncDetectCompressionFactorBufferDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)] Byte[] inImg, Int32 inImgLength, out Int32 outCompressionFactor);
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        public delegate JalraliaInteropError ncCompressImageDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)]Byte[] pInImg, Int32 nInImgLen, Int32 outCompressedImgBufferQuality, out JalraliaInteropObj pCropImg, out Int32 ncropLen);
+        public delegate JalraliaInteropError ncCompressImageDelegate(JalraliaInteropObj pObject, [MarshalAs(UnmanagedType.LPArray)]Byte[] pInImg, Int32 nInImgLen, Int32 outCompressedImgBufferQuality, out JalraliaInteropObj pOutImg, out Int32 nOutImgLen);
         /// <summary>
         /// Also uses one-byte U1 marshalling for the result flag.
         /// </summary>
@@ -966,7 +964,7 @@ namespace Jalralia.SDK.DocumentUtilities
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate JalraliaInteropError ncDocFormatCreatePDFDelegate(JalraliaInteropObj docFormatObj, [MarshalAs(UnmanagedType.LPStr)] String inputPdfPath, [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPStr)] string[] pdfPathsToAppend, Int32 totalImages);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        public delegate JalraliaInteropError ncDocFormatGetPageNumberDelegate(JalraliaInteropObj docFormatObj, [MarshalAs(UnmanagedType.LPStr)] string inputFilePath, out int nNumberOfPages);
+        public delegate JalraliaInteropError ncDocFormatGetNumberOfPagesDelegate(JalraliaInteropObj docFormatObj, [MarshalAs(UnmanagedType.LPStr)] string inputFilePath, out int nNumberOfPages);
 
         /// <summary>
         /// pageNo selects the page. Whether numbering starts at zero or one is decided by native
@@ -989,7 +987,7 @@ namespace Jalralia.SDK.DocumentUtilities
         /// element layout is not described by this signature.
         /// </summary>
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        public delegate JalraliaInteropError ncDocFormatExtractDelegate(JalraliaInteropObj docFormatObj, [MarshalAs(UnmanagedType.LPStr)] string inputDocument, [MarshalAs(UnmanagedType.LPStr)] string outputExtractionDirectory, out JalraliaInteropObj ptrListOfFiles, out int listOfFiles);
+        public delegate JalraliaInteropError ncDocFormatExtractDelegate(JalraliaInteropObj docFormatObj, [MarshalAs(UnmanagedType.LPStr)] string inputDocument, [MarshalAs(UnmanagedType.LPStr)] string outputExtractionDirectory, out JalraliaInteropObj ptrListOfFiles, out int nNumberOfFiles);
         #endregion
 
         #region Delegate References
@@ -1044,7 +1042,7 @@ namespace Jalralia.SDK.DocumentUtilities
         /// The field name reads Twin, but it holds the Twain source dispose delegate exposed as
         /// ncDisposeTwainCaptureSource.
         /// </summary>
-        private ncDisposeTwainCaptureSourceDelegate m_disposeTwinSource;
+        private ncDisposeTwainCaptureSourceDelegate m_disposeTwainSource;
         private ncProcessTwainMessageDelegate m_processTwainMessage;
         /// <summary>
         /// This field and the next are bound to the generic settings exports; see SetupDelegates.
@@ -1075,7 +1073,7 @@ namespace Jalralia.SDK.DocumentUtilities
         /// Holds the buffer variant, ncDetectCompressionFactorBuffer, despite the Delegate suffix
         /// on its name.
         /// </summary>
-        private ncDetectCompressionFactorBufferDelegate _ncDetectCompressionFactorDelegate;
+        private ncDetectCompressionFactorBufferDelegate _ncDetectCompressionFactorBuffer;
 
         private ncCompressImageDelegate _ncCompressImage;
         private ncDetectBlankPageDelegate _ncDetectBlankPage;
@@ -1092,7 +1090,7 @@ namespace Jalralia.SDK.DocumentUtilities
         /// <summary>
         /// Bound to the native export ncGetPages.
         /// </summary>
-        private ncDocFormatGetPageNumberDelegate _ncDocFormatGetNumberOfPages;
+        private ncDocFormatGetNumberOfPagesDelegate _ncDocFormatGetNumberOfPages;
         private ncDocFormatLoadPageDelegate _ncDocFormatLoadPage;
         private ncDocFormatInsertDelegate _ncDocFormatInsertPage;
         private ncDocFormatDeleteDelegate _ncDocFormatDeletePage;

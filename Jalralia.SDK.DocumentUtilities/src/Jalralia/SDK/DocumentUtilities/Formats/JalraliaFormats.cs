@@ -124,7 +124,7 @@ namespace Jalralia.SDK.DocumentUtilities.Formats
             }
             catch (OutOfMemoryException)
             {
-                bOutOfMemoryExceptionOccurred = true;;
+                bOutOfMemoryExceptionOccurred = true;
             }
             finally
             {
@@ -218,8 +218,8 @@ namespace Jalralia.SDK.DocumentUtilities.Formats
             {
                 // The native result is an array of nNumOfBitmaps pointers, read at pointer-size
                 // steps. For example, on a 64-bit process entry 3 is at byte offset 24.
-                IntPtr attrPtr = Marshal.ReadIntPtr(imagesPtr, nIndex * IntPtr.Size);
-                extractedImages[nIndex] = DocumentUtilitiesInterop.Instance.GetStringAnsi(attrPtr, true);
+                IntPtr filePathPtr = Marshal.ReadIntPtr(imagesPtr, nIndex * IntPtr.Size);
+                extractedImages[nIndex] = DocumentUtilitiesInterop.Instance.GetStringAnsi(filePathPtr, true);
             }
             // The pointer array itself is freed only after every string has been read from it.
             // When the count is zero, the loop is skipped but the array is still freed.
